@@ -68,7 +68,7 @@ public class AdmobController : MonoBehaviour
             }
             else
             {
-                if (Admob.adLoader != null)
+                if (Admob.nativeExpressAdView != null)
                 {
                     Admob.hideNative();
                 } else

@@ -113,10 +113,8 @@ public class _gamecontroll : MonoBehaviour {
 			_next_chain = GetComponent<_stage_design>()._chains_combo[0]._taps_to_chain;
 		}else{
 			for(int i=0; i<GetComponent<_stage_design>()._chains_combo.Length; i++){
-				// Leaves _next_chain at the same value. Only checkchain moves it on to the next
-				// entry.
 				if(GetComponent<_stage_design>()._chains_combo[i]._taps_to_chain == _next_chain && ((i+1)<GetComponent<_stage_design>()._chains_combo.Length) ){
-					_next_chain = GetComponent<_stage_design>()._chains_combo[i]._taps_to_chain; //Llenara el siguiente chain a activar
+					_next_chain = GetComponent<_stage_design>()._chains_combo[i+1]._taps_to_chain; //Llenara el siguiente chain a activar
 				}
 			}
 		}
