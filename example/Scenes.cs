@@ -78,7 +78,7 @@ public static class Scenes {
 		icon.AddComponent<SpriteRenderer>().sprite = Art("chain");
 		Host.Prefab(icon);
 
-		var back = Obj("_background", null, 0, 0);
+		var back = Obj("_background");
 		back.AddComponent<Renderer>().material = new Material();
 		var pingpong = back.AddComponent<_background_color>();
 		pingpong._color_list = new[]{ new Color(0.1f, 0.1f, 0.3f), new Color(0.3f, 0.1f, 0.1f) };
