@@ -54,7 +54,7 @@ public abstract class Play : IDisposable {
 	protected bool InZone(Transform gem){
 		return gem.position.y < -0.5f && gem.position.y > -3.5f;
 	}
-	/// <summary>The lowest gem with that tag inside the touch zone, if any.</summary>
+	/// <summary>The lowest gem with that tag that the filter takes, if any.</summary>
 	protected Transform Lowest(string tag, Func<Transform, bool> where){
 		return gc._gems.Where(g => g.tag == tag && where(g)).OrderBy(g => g.position.y).FirstOrDefault();
 	}
