@@ -61,6 +61,7 @@ public static class Scenes {
 		var ads = Obj("_admob").AddComponent<Admob>();
 		ads.bannerId = "test-banner-unit";
 		ads.interstitialId = "test-interstitial-unit";
+		ads.nativeId = "test-native-unit";
 		Obj("_splash").AddComponent<Splashscreen>().delayTime = 2;
 	}
 

@@ -30,6 +30,7 @@ public class Admob : MonoBehaviour
     public const string TemplateId = "L006";
     public string bannerId;
     public string interstitialId;
+    public string nativeId;
 
 
 
@@ -37,12 +38,15 @@ public class Admob : MonoBehaviour
 
     public static string adInterstitial;
 
+    public static string adNative;
+
 
 
     void Start()
     {
         adBanner = bannerId;
         adInterstitial = interstitialId;
+        adNative = nativeId;
 
         RequestBanner();
         RequestInterstitial();
@@ -136,7 +140,7 @@ public class Admob : MonoBehaviour
 
     public static void RequestNativeExpressAdView()
     {
-        string adUnitId = string.Empty;
+        string adUnitId = adNative;
         nativeExpressAdView = new NativeExpressAdView(adUnitId,
             new AdSize(320, 150), AdPosition.Center);
         // Called when an ad request has successfully loaded.

@@ -158,7 +158,8 @@ public class _gamecontroll : MonoBehaviour {
 	void loadlevel(){
 		_levelgame++; // 0 primer stage
 		// A stage gives a score goal only when its _max_score_level is non-zero and it is not the
-		// last stage. Otherwise the old goal stays set.
+		// last stage. Otherwise no goal is set.
+		_score_to_loadlevel = 0;
 		if(GetComponent<_stage_design>()._styles_stage[_levelgame]._max_score_level != 0 && GetComponent<_stage_design>()._styles_stage.Count - 1 > _levelgame ){
 			_score_to_loadlevel = GetComponent<_stage_design>()._styles_stage[_levelgame]._max_score_level;
 		}

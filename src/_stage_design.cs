@@ -116,12 +116,13 @@ public class _stage_design : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Gives the style's ping-pong colours to the background, or hides that object when the style
-	/// has none.
+	/// Gives the style's ping-pong colours to the background and shows it, or hides that object when
+	/// the style has none.
 	/// </summary>
 	void update_background_ping_pong(){
 		if(_styles_stage[_style_selected]._Background_color_pingpong.Length>0){
 			_backpingpong._color_list=_styles_stage[_style_selected]._Background_color_pingpong;
+			_backpingpong.gameObject.SetActive(true);
 		}else{
 			_backpingpong.gameObject.SetActive(false);
 		}

@@ -47,6 +47,7 @@ public class GameTests : Play {
 		Assert.Contains("interstitial test-interstitial-unit shown", Said);
 		Assert.False(Admob.bannerView.shown);
 		Assert.True(Admob.nativeExpressAdView.shown);
+		Assert.Contains("native express test-native-unit shown", Said);
 		Assert.Equal("sukses show interstitial", AdmobController.logAds);
 	}
 
@@ -209,6 +210,14 @@ public class GameTests : Play {
 		Host.Frame();
 		Assert.Equal(2, st._style_selected);
 		Assert.False(Named("_background").activeSelf);
+		Host.Wait(3.5f);
+		st._penalize_no_touch_gem = _stage_design._penalize.Remove_Score;
+		gc._score = 25;
+		MissGood();
+		TapGood();
+		Host.Wait(0.3f);
+		Assert.Equal(2, st._style_selected);
+		Assert.DoesNotContain("Exception", Said);
 	}
 
 	[Theory]
@@ -323,6 +332,7 @@ public class GameTests : Play {
 		Assert.Equal(new Color(1, 1, 0), st._lines[3].GetComponent<Renderer>().sharedMaterial.color);
 		Assert.All(gc._gems, g => Assert.StartsWith("badB", g.GetComponent<SpriteRenderer>().sprite.name));
 		Assert.Equal(st._styles_stage[1]._Background_color_pingpong, st._backpingpong._color_list);
+		Assert.True(Named("_background").activeSelf);
 	}
 
 	[Fact]
