@@ -50,7 +50,11 @@ namespace UnityEngine {
 			if (Host.playing) Host.Wake(this);
 			return c;
 		}
-		public void SetActive(bool value) { active = value; }
+		/// <summary>Turning an object on wakes its scripts that have not woken yet, as Unity does.</summary>
+		public void SetActive(bool value) {
+			active = value;
+			if (value && Host.playing) Host.Wake(this);
+		}
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public static GameObject Find(string name) { return Host.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
@@ -176,7 +180,6 @@ namespace UnityEngine {
 		public static void Frame() {
 			frameCount++;
 			Time.now += Time.deltaTime;
-			foreach (var g in objects.ToArray()) Wake(g);
 			Send("Start", b => !b.started && (b.started = true));
 			Send("FixedUpdate", b => true);
 			Send("Update", b => true);
