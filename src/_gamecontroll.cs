@@ -138,7 +138,7 @@ public class _gamecontroll : MonoBehaviour {
 		//Remueve todos los objetos _star actuales de la escena cuando te equivocaste o cuando
 		GameObject[] _stars = GameObject.FindGameObjectsWithTag("_star"); 
 		for(int i = 0; i < _stars.Length ; i++){
-			Destroy((GameObject)_stars[i]);
+			Destroy(_stars[i]);
 		}
 	}
 	public void startgame(){
@@ -469,7 +469,7 @@ public class _gamecontroll : MonoBehaviour {
 				// and this line throw.
 				if(_g_lines[_line]._gems[i].childCount > 0){
 					//Simplemente en caso de que algun su index child , destruira el icono de chains
-					Destroy((GameObject)_g_lines[_line]._gems[i].Find("iconchain").gameObject);
+					Destroy(_g_lines[_line]._gems[i].Find("iconchain").gameObject);
 				}
 				if(_g_lines[_line]._gems[i].tag == "_gem") _igood = true;
 			}
