@@ -57,15 +57,13 @@ public class Admob : MonoBehaviour
 
     public static void RequestNativeAd()
     {
-        string id = string.Empty;
-        adLoader = new AdLoader.Builder(id).ForCustomNativeAd(TemplateId).Build();
+        adLoader = new AdLoader.Builder(string.Empty).ForCustomNativeAd(TemplateId).Build();
         adLoader.LoadAd(createAdRequest());
     }
 
     public static void RequestBanner()
     {
-        string adUnitId = adBanner;
-        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+        bannerView = new BannerView(adBanner, AdSize.Banner, AdPosition.Top);
         bannerView.LoadAd(createAdRequest());
         AdmobController.logAds = "sukses request banner";
         Debug.Log("create banner success");
@@ -73,8 +71,7 @@ public class Admob : MonoBehaviour
 
     public static void RequestInterstitial()
     {
-        string adUnitId = adInterstitial;
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(adInterstitial);
         interstitial.LoadAd(createAdRequest());
         AdmobController.logAds = "sukses request interstitial";
         Debug.Log("create interstitial success");
@@ -140,8 +137,7 @@ public class Admob : MonoBehaviour
 
     public static void RequestNativeExpressAdView()
     {
-        string adUnitId = adNative;
-        nativeExpressAdView = new NativeExpressAdView(adUnitId,
+        nativeExpressAdView = new NativeExpressAdView(adNative,
             new AdSize(320, 150), AdPosition.Center);
         // Called when an ad request has successfully loaded.
         nativeExpressAdView.OnAdLoaded += HandleNativeExpressAdLoaded;

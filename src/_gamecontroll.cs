@@ -98,13 +98,12 @@ public class _gamecontroll : MonoBehaviour {
 		if(_create_gems){
 			float _maxvel= 0.15f ; //Velocidad Maxima que alcanzera _default 0.20f dificil || 0.15f no tan dificil
 			// The speed cap is the speed of the next stage, or 0.15 when there is no next stage.
-			if((GetComponent<_stage_design>()._styles_stage.Count) > (_levelgame+1)){
+			if(GetComponent<_stage_design>()._styles_stage.Count > _levelgame+1){
 				_maxvel = GetComponent<_stage_design>()._styles_stage[_levelgame+1]._speed_gems;
 			}
 			if(speed < _maxvel ){
 				// At 0.001 every 3 s, speed rises by 0.02 in one minute until it hits the cap.
-				float _addspeed= 0.001f; //valor de incremento por cada 3 segundos en dicho caso
-				speed+=_addspeed;
+				speed+=0.001f; //valor de incremento por cada 3 segundos en dicho caso
 			}
 		}
 	}
@@ -271,7 +270,7 @@ public class _gamecontroll : MonoBehaviour {
 		_ui_score.text = _score.ToString();
 		// The test is for equality, so each goal fires once. Since the score goes up by one per
 		// step, no goal is jumped over.
-		if(((_score_to_loadlevel)!=0)&&(_score == _score_to_loadlevel)){
+		if(_score_to_loadlevel!=0 && _score == _score_to_loadlevel){
 			loadlevel(); //Cargar el siguiente stage - Cuando !=0 significa que no existe
 		}
 		yield return new WaitForSeconds(0.1f); //tiempo entre otro
@@ -413,14 +412,12 @@ public class _gamecontroll : MonoBehaviour {
 			if(l==0){
 				// Row 0 lines up behind the last entry of _y, not behind the last row in the list,
 				// so this only holds when exactly 20 rows exist.
-				float statey = _y[_y.Length-1] ;
 				// Places the row two gem sizes above the row before it. For example, with _size
 				// 0.5 and the previous row at 3.0, this row goes to 4.0.
-				_y[l] = (statey + ((GetComponent<_stage_design>()._size*2)));
+				_y[l] = _y[_y.Length-1] + GetComponent<_stage_design>()._size*2;
 				_y[l] -= 0.06f;
 			}else{
-				float statey = _y[l-1];
-				_y[l] = (statey + ((GetComponent<_stage_design>()._size*2)));
+				_y[l] = _y[l-1] + GetComponent<_stage_design>()._size*2;
 			}
 			_g_lines[l]._gems[i].tag = "_badgem";
 			_g_lines[l]._gems[i].GetComponent<SpriteRenderer>().sprite = GetComponent<_stage_design>().changecolor(true);//Cambia la imagen por la mala
@@ -457,9 +454,7 @@ public class _gamecontroll : MonoBehaviour {
 		}else{
 			_newline = _cline - 1;
 		}
-		float statey = _g_lines[_newline]._gems[0].position.y;
-		statey = statey + ((GetComponent<_stage_design>()._size*2));// La Linea anterior la tomaremos 
-		return statey;
+		return _g_lines[_newline]._gems[0].position.y + GetComponent<_stage_design>()._size*2;// La Linea anterior la tomaremos 
 	}
 	void _create_good_gem(int _line , Transform _y){
 		bool _igood = false; //Crear o No una gema buena en Aleatoria
@@ -475,10 +470,9 @@ public class _gamecontroll : MonoBehaviour {
 			}
 
 			if(_igood==false){
-				int _valor = 0;
 				// Random.Range on ints leaves out the upper bound, so the result is a cell index
 				// from 0 to _total_cells - 1.
-				_valor = Random.Range(0 , GetComponent<_stage_design>()._total_cells);
+				int _valor = Random.Range(0 , GetComponent<_stage_design>()._total_cells);
 				if(_lstopt[2]==1){
 					// If the next good gem would land in the same column as the two before it, it
 					// is moved to a random other column.

@@ -173,8 +173,7 @@ public class _stage_design : MonoBehaviour {
 			Sprite gemcolor= changecolor(true);
 			GameObject _clone=(GameObject)Instantiate(Resources.Load("_backgem"));
 			_clone.transform.position=new Vector3(_x,_posy,0);
-			float _sd=_size*2f;
-			_posy+=_sd;
+			_posy+=_size*2f;
 			
 			_clone.transform.localScale=new Vector3(_size,_size,_size);
 			_clone.GetComponent<SpriteRenderer>().sprite=gemcolor;
@@ -234,8 +233,7 @@ public class _stage_design : MonoBehaviour {
 			_clone.GetComponent<LineRenderer>().SetPosition(1,_end);
 			_clone.GetComponent<Renderer>().sharedMaterial.color=_styles_stage[_style_selected]._line_color;
 			// Each column's gems are centred half a column width to the right of its left line.
-			float _xp=_width_cells/2f;
-			creategems(_start.x+_xp,_parent.transform,cell);
+			creategems(_start.x+_width_cells/2f,_parent.transform,cell);
 			
 			_start.x=_start.x +_width_cells;
 			_end.x=_end.x +_width_cells;
