@@ -62,9 +62,9 @@ public class _gamecontroll : MonoBehaviour {
 	/// </summary>
 	float[] _y = new float[20]; //Un numero por linea , ayuda para ilusion de movimiento
 	#endregion
-	public void _usetouchezone(float _a , float _b){
-		_ylimits[0]=_a; //Limite Superior
-		_ylimits[1]=_b; //Limite Inferior
+	public void _usetouchezone(float _upper , float _lower){
+		_ylimits[0]=_upper; //Limite Superior
+		_ylimits[1]=_lower; //Limite Inferior
 		_zone_touch = true;
 	}
 	void Awake(){
@@ -456,7 +456,7 @@ public class _gamecontroll : MonoBehaviour {
 		}
 		return _g_lines[_newline]._gems[0].position.y + GetComponent<_stage_design>()._size*2;// La Linea anterior la tomaremos 
 	}
-	void _create_good_gem(int _line , Transform _y){
+	void _create_good_gem(int _line , Transform _gem){
 		bool _igood = false; //Crear o No una gema buena en Aleatoria
 		
 			for(int i=0; i< GetComponent<_stage_design>()._total_cells; i++){
@@ -493,7 +493,7 @@ public class _gamecontroll : MonoBehaviour {
 					_lstopt[2]=1;
 				}
 				_g_lines[_line]._gems[_valor].GetComponent<SpriteRenderer>().sprite = GetComponent<_stage_design>().changecolor(false);
-				_g_lines[_line]._gems[_valor].position = new Vector3(_g_lines[_line]._gems[_valor].position.x  , _y.position.y , 0 );
+				_g_lines[_line]._gems[_valor].position = new Vector3(_g_lines[_line]._gems[_valor].position.x  , _gem.position.y , 0 );
 				_g_lines[_line]._gems[_valor].tag = "_gem";
 			}
 
