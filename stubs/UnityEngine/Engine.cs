@@ -188,7 +188,6 @@ namespace UnityEngine {
 				for (; !r.owner.gameObject.destroyed && Time.now >= r.next; r.next += r.rate) Try(() => r.method.Invoke(r.owner, null));
 			}
 			foreach (var r in routines.ToArray()) {
-				if (!routines.Contains(r)) continue;
 				if (!r.owner.gameObject.activeInHierarchy) routines.Remove(r);
 				else if (r.frame < frameCount && Time.now >= r.until) Step(r);
 			}
